@@ -35,7 +35,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		[NonSerialized] internal readonly List<Component> componentes = new List<Component> ();
-		[NonSerialized] internal bool activeSelf = true;
+		public bool activeSelf { get; internal set; } = true;
 		public string tag = "Untagged";
 		public Transform transform { get; }
 
@@ -66,6 +66,8 @@ namespace UnityEngine
 					return t;
 			return default (T);
 		}
+
+		public Component GetComponent (Type type) => componentes.FirstOrDefault (type.IsInstanceOfType);
 
 		public T AddComponent<T> () where T : Component => (T)Engine.Agregar (this, typeof (T));
 

@@ -133,6 +133,14 @@ public class GameController : MonoBehaviour {
 
 		infoUI.SetActive (false);
 
+		poolAtaques = new List<GameObject> ();
+		ataquesContenedor = new GameObject ("AtaquesPool");
+		for (int i = 0; i < poolAtaqueSize; i++) {
+			GameObject ataque = Instantiate (prefabAtaque, Vector2.zero, Quaternion.identity) as GameObject;
+			ataque.transform.parent = ataquesContenedor.transform;
+			PonerAtaquePool (ataque);
+		}
+
 		//mobil
 		guideTips = PlayerPrefs.GetInt ("Tips") == 0;
 

@@ -83,6 +83,7 @@ public static class Escena
 		RectTransform barra = (RectTransform)UI ("Barra", experiencia, typeof (Image)).transform;
 		UI ("Nivel", experiencia, typeof (Text)).GetComponent<Text> ().text = "LEVEL 0";
 		GameObject info = UI ("Info", UI ("InfoPanel", canvas).transform, typeof (Text));
+		info.transform.parent.gameObject.SetActive (false);
 
 		Transform prefabs = new GameObject ("Prefabs").transform;
 		prefabs.gameObject.SetActive (false);

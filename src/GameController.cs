@@ -355,7 +355,7 @@ public class GameController : MonoBehaviour {
 	}
 	IEnumerator IniciarUpdate ()
 	{
-		while (true) {
+		while (!partidaTeriminada) {
 			ataquesTotales = 0;
 			foreach (Competidor c in competidores) {
 				ataquesTotales += c.GetCantidadAtaques ();
@@ -364,8 +364,9 @@ public class GameController : MonoBehaviour {
 			// ModificarBarraExperiencia only stores the scale, and it is applied here.
 			barraExperiencia.localScale = barraEscala;
 
-			// Owning all x*y planets wins, and owning none loses. PartidaFinalizada sets timeScale
-			// to 0, which stalls the scaled wait below, so each result fires once.
+			// Owning all x*y planets wins, and owning none loses. PartidaFinalizada marks the match
+			// as over, which ends this loop, so the result fires once even after the interstitial
+			// restores timeScale.
 			if (competidores [0].GetPlanetasConquistados () == matrizPlanetas.x * matrizPlanetas.y) {
 				googleAds.RequestInterstitial ();
 				PartidaFinalizada (true);

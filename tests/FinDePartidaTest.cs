@@ -7,7 +7,7 @@ public class FinDePartidaTest
 	[Fact]
 	public void GanarMuestraElResultadoYCerrarloCargaIdioma ()
 	{
-		Consola consola = Juego.Cargar ("Planetas 1", "Tips 1", "Random 3");
+		Consola consola = Juego.Cargar ("Tips 1", "Random 3");
 		GameObject boton = GameObject.FindGameObjectWithTag ("Canvas").transform.FindChild ("FreePlanet").gameObject;
 		Juego.Control.FreePlanet (boton);
 		Juego.Control.FreePlanet (boton);
@@ -23,7 +23,7 @@ public class FinDePartidaTest
 	[Fact]
 	public void PerderMuestraElResultadoYReiniciarRepiteLaDisposicion ()
 	{
-		Consola consola = Juego.Cargar ("Planetas 1", "Enemigos 2", "Tips 1", "Random 3");
+		Consola consola = Juego.Cargar ("Enemigos 2", "Tips 1", "Random 3");
 		string[] disposicion = Juego.Planetas.Select (p => p.name + p.transform.position).ToArray ();
 		consola.Ejecutar ("click -0.45 0.09");
 		consola.Ejecutar ("click -2.81 0.30");

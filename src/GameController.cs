@@ -805,9 +805,10 @@ public class GameController : MonoBehaviour {
 	IEnumerator VerIntersticial (int i)
 	{
 		GameObject.FindGameObjectWithTag ("Canvas").transform.FindChild ("EsperandoIntersticial").gameObject.SetActive (true);
-		// This checks once per physics step, with no time limit.
+		// This checks once per frame, with no time limit; a frame passes even while a finished
+		// match holds timeScale at 0.
 		while (!googleAds.interstitial.IsLoaded ()) {
-			yield return new WaitForFixedUpdate ();	
+			yield return null;	
 		}
 		googleAds.ShowInterstitial ();
 		yield return new WaitForSeconds (1);

@@ -1,4 +1,5 @@
 using System.Linq;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +16,12 @@ public class FinDePartidaTest
 		Assert.Contains ("tip: idioma 3\nidioma 4", consola.Ejecutar ("show"));
 		Assert.Equal (0, Time.timeScale);
 
+		// The interstitial asked for at the end is still loading while time stands still.
+		Juego.Control.googleAds.interstitial = new InterstitialAd ("");
 		consola.Ejecutar ("press GameController.CerrarTip");
+		consola.Ejecutar ("wait 2");
+		Assert.Equal ("Juego", Application.loadedLevelName);
+		Juego.Control.googleAds.interstitial.LoadAd (new AdRequest.Builder ().Build ());
 		consola.Ejecutar ("wait 2");
 		Assert.Equal ("Idioma", Application.loadedLevelName);
 	}

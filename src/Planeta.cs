@@ -316,7 +316,7 @@ public class Planeta : MonoBehaviour {
         // either revive or take the plain damage again, and it is conquered only if that leaves it
         // below 0. Example: health 4 with critical damage 2 goes to 0, then to -2, and the planet
         // is conquered.
-        if (((vida -= (resitencia * comp.GetDañoDelAtaque()) * (critico ? 2 : 1)) < 1 ? 1 : 0) != 0)
+        if ((vida -= (resitencia * comp.GetDañoDelAtaque()) * (critico ? 2 : 1)) < 1)
         {
             if (pasiva == 5 && !revivido)
             {
@@ -326,7 +326,7 @@ public class Planeta : MonoBehaviour {
                 revivido = true;
                 StartCoroutine(RevivirEfecto());
             }
-            else if(((vida -= (resitencia * comp.GetDañoDelAtaque())) < 0 ? 1 : 0) != 0)
+            else if((vida -= (resitencia * comp.GetDañoDelAtaque())) < 0)
             {
 				Conquistado(comp, false);
             }
@@ -401,9 +401,7 @@ public class Planeta : MonoBehaviour {
 
         Planeta cercano = null;
 
-        Planeta[] p = new Planeta[gameController.GetPlanetasPlaneta().Length];
-
-        p = gameController.GetPlanetasPlaneta();
+        Planeta[] p = gameController.GetPlanetasPlaneta();
 
         foreach (Planeta item in p)
         {

@@ -55,9 +55,8 @@ public class Competidor : MonoBehaviour {
                     } else {
                         // Range excludes the upper bound, so random2 is 0 to 2, one per case in
                         // SubirNivelIA.
-                        int n = 4, m = 3;
-                        int random = Random.Range(0, n);
-                        int random2 = Random.Range(0, m);
+                        int random = Random.Range(0, 4);
+                        int random2 = Random.Range(0, 3);
                         SubirNivelIA(random, random2);
                     }
                 }
@@ -133,8 +132,7 @@ public class Competidor : MonoBehaviour {
         // An AI that hits a cap falls back to another upgrade so its level is not wasted; the
         // human gets false instead.
         if (id != 0) { // Si es la ia
-            int n = 2;
-            int random = Random.Range(0, n);
+            int random = Random.Range(0, 2);
             switch (random) {
                 case 0:
                     AumentarVelocidadDelAtaque();
@@ -168,8 +166,7 @@ public class Competidor : MonoBehaviour {
             return true;
         }
         if (id != 0) { // Si es la ia
-            int n = 2;
-            int random = Random.Range(0, n);
+            int random = Random.Range(0, 2);
             switch (random) {
                 case 0:
                     // This call and the one in ReducirEnfriamientoDelAtaque can bounce between

@@ -839,7 +839,7 @@ public class GameController : MonoBehaviour {
 		foreach (GameObject g in planetas) {
 			// A null Competidor converts to false, so this picks the first unowned planet in grid
 			// order. If none is left, nothing happens.
-			if (!(bool)g.GetComponent<Planeta> ().GetCompetidor ()) {
+			if (!g.GetComponent<Planeta> ().GetCompetidor ()) {
 				g.GetComponent<Planeta> ().Conquistado (competidores [0], true);
 				break;
 			}
